@@ -42,6 +42,15 @@ public class LoadDataFile {
 		return strHint; 
 	}
 
+	public int GetLevelCount() {
+		return _LevelRootNode.ChildNodes.Count;
+	}
+
+	public int GetQuizCount(int id) {
+		// id is 1-based, as in GetLevelText.
+		return _LevelRootNode.ChildNodes.Item(id - 1).ChildNodes.Count;
+	}
+
 	public string GetLevelQuizText(int _level, int _iQuiz) {
 		// Quiz texts are always read under the first level node; both indexes are 1-based.
 		return _LevelRootNode.ChildNodes.Item(0).ChildNodes.Item(_level - 1).ChildNodes.Item(_iQuiz - 1).InnerText;
@@ -120,7 +129,7 @@ public class LoadDataFile {
 		_LevelRootNode = _xmlDoc.ChildNodes.Item(1);
 
 		string EncriptedData = _LevelRootNode.InnerText;
-		string DecriptData = Codec.Decrypt(EncriptedData, _Key);
+		string DecriptData = codec.Decrypt(EncriptedData, _Key);
 
 		_LevelRootNode.InnerXml = DecriptData;
 		_LevelDatafile = new XmlDocument();
