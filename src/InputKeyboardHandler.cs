@@ -170,10 +170,9 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
     public void ChangeColorOfIpToNormal(string str_xmlRevealData)
     {
-        // The argument is overwritten, so the loop always runs over the length of fullword. After
-        // setUp_string, fullword is the shuffled keyboard string and not the answer, so inputGo
-        // must have at least that many boxes.
-        str_xmlRevealData = fullword;
+        // The argument is overwritten, so the loop always runs over the answer's letters, one per
+        // box.
+        str_xmlRevealData = realword;
         int colorIndex = 0;
 
         for (int j = 0; j < str_xmlRevealData.Length; j++)
@@ -1084,6 +1083,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             state = true;
 
             puzzleSolved();
+            StartCoroutine(WaitAndRun(2f));
         }
     }
 
