@@ -73,7 +73,7 @@ public static class Program
         return true;
     }
 
-    public static string Board()
+    static string Board()
     {
         InputKeyboardHandler handler = Persistent<InputKeyboardHandler>.Instance;
         IEnumerable<string> boxes = handler.inputGo.Select(box =>

@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
             string file = Directory.Exists(folder) ? Directory.GetFiles(folder, path + ".*").FirstOrDefault() : null;
-            return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = path };
+            return file == null ? null : new TextAsset(File.ReadAllText(file));
         }
     }
 
