@@ -21,6 +21,7 @@ public static class CustomButton_Data {
 
 	public static float keybordKeyWidth = 80f;
 	public static float keybordKeyHeight = 109f;
+	public static float inputBtnWidth;
 
 	public static float keybordStartPosY = 140f;
 	public static float inputStartPosY = 100f;
@@ -73,9 +74,9 @@ public class DynamicButtonResize
 	
 		//Calculate Button Gap
 		//Button gap should be 10% of button width
-		dynamicWidth = (Screen.width - CustomButton_Data.SAFE_AREA_WIDTH) / CustomButton_Data.MAXCOLUMN_IN_ROW;
-		CustomButton_Data.KEY_BUTTON_GAP_X = dynamicWidth * CustomButton_Data.GAPX_AS_PERCENTAGE / 100.0f;
-		CustomButton_Data.keybordKeyWidth = dynamicWidth - CustomButton_Data.KEY_BUTTON_GAP_X;
+		dynamicWidth = (Screen.width - CustomButton_Data.SAFE_AREA_WIDTH) / CustomButton_Data.INPUT_MAXCOLUMN_IN_ROW;
+		CustomButton_Data.INPUT_BUTTON_GAP_X = dynamicWidth * CustomButton_Data.GAPX_AS_PERCENTAGE / 100.0f;
+		CustomButton_Data.inputBtnWidth = dynamicWidth - CustomButton_Data.INPUT_BUTTON_GAP_X;
 	}
 
 }

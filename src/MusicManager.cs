@@ -49,7 +49,7 @@ public class MusicManager : Persistent<MusicManager> {
     public void LevelCompleteMusic()
     {
         if (Persistent<MainGui>.Instance.mbisAudioOn)
-            Persistent<GameObjects>.Instance.Canvas.GetComponents<AudioSource>()[7].Play();
+            Persistent<GameObjects>.Instance.Canvas.GetComponents<AudioSource>()[6].Play();
     }
 
 	/// <summary>

@@ -36,7 +36,7 @@ public class Persistent<T> : MonoBehaviour where T : Component
         {
             instance = this as T;
         }
-        else
+        else if (instance != this)
         {
             // A second copy, for example from reloading the scene, removes itself and its whole
             // GameObject.

@@ -57,7 +57,7 @@ public class ScriptTests : SceneTest
         Assert.Equal(string.Empty, Played(playAll));
 
         Persistent<MainGui>.Instance.mbisAudioOn = true;
-        Assert.Equal("7", Played(music.LevelCompleteMusic));
+        Assert.Equal("6", Played(music.LevelCompleteMusic));
         Persistent<MainGui>.Instance.mbisAudioOn = false;
         Assert.Equal(string.Empty, Played(music.LevelCompleteMusic));
 
@@ -89,14 +89,16 @@ public class ScriptTests : SceneTest
         Assert.Equal(5f, CustomButton_Data.KEY_BUTTON_GAP_X);
         Assert.Equal(45f, CustomButton_Data.keybordKeyWidth);
 
-        Screen.width = 1600;
+        // The answer boxes make 12 columns and leave the keys' gap and width as they are.
+        Screen.width = 1440;
         new DynamicButtonResize().setInputBtnwidth();
-        Assert.Equal(10f, CustomButton_Data.KEY_BUTTON_GAP_X);
-        Assert.Equal(90f, CustomButton_Data.keybordKeyWidth);
+        Assert.Equal(6f, CustomButton_Data.INPUT_BUTTON_GAP_X);
+        Assert.Equal(5f, CustomButton_Data.KEY_BUTTON_GAP_X);
+        Assert.Equal(45f, CustomButton_Data.keybordKeyWidth);
 
         PrefabClass key = new GameObject().AddComponent<PrefabClass>();
         key.changeWidth(null, 0);
-        Assert.Equal(90f, key.GetComponent<RectTransform>().sizeDelta.x);
+        Assert.Equal(45f, key.GetComponent<RectTransform>().sizeDelta.x);
     }
 
     [Fact]
@@ -121,6 +123,9 @@ public class ScriptTests : SceneTest
     {
         Program.BuildScene();
         GameObjects inScene = UnityEngine.Object.FindObjectOfType<GameObjects>();
+        Assert.Same(inScene, Persistent<GameObjects>.Instance);
+        // The engine may run Awake after another script has read Instance: the instance stays.
+        inScene.Awake();
         Assert.Same(inScene, Persistent<GameObjects>.Instance);
 
         GameObject second = new GameObject();
