@@ -639,6 +639,11 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                     gameobjcts[pos_kb[j]].changetovisible(); //keyboard
 
                     inputGo[pos_in[i]].changetext(string.Empty);// input
+                    // The key that filled the box lets it go.
+                    if (inputGo[pos_in[i]].connectedClass != null)
+                    {
+                        inputGo[pos_in[i]].connectedClass.connectedClass = null;
+                    }
                     inputGo[pos_in[i]].connectedClass = null;
 
                     gameobjcts[pos_kb[j]].connectedClass = null;
@@ -844,7 +849,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                 inputGo[loc].connectedClass = keyboardGO[jal[0]];
 
                 keyboardGO[jal[0]].connectedClass.connectedClass = null;
-                keyboardGO[jal[0]].connectedClass = null;
+                keyboardGO[jal[0]].connectedClass = inputGo[loc];
 
                 marks[loc] = inputGo[loc].nativecharacter;
                 keyboardGO[jal[0]].changetoinvisible();
@@ -976,7 +981,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                         marks[h] = ".";
                         keyboardGO[tem[0]].setActiveFalse();
 
-                        keyboardGO[tem[0]].connectedClass = null;
+                        keyboardGO[tem[0]].connectedClass = inputGo[pos_in[locm]];
 
 
                         marks[pos_in[locm]] = ".";

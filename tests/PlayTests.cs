@@ -55,6 +55,48 @@ public class PlayTests : SceneTest
         Assert.Single(handler.inputGo, box => Shown(box) == box.nativecharacter);
     }
 
+    [Theory]
+    [InlineData("ABB", "B")] // a free box is revealed with the key of a wrong box
+    [InlineData("AABB", "BBAA")] // every box is full and wrong
+    public void ARevealedBoxKeepsTheKeyTakenFromAWrongBoxThroughRemoveAndGivesItBack(string answer, string typed)
+    {
+        InputKeyboardHandler handler = StartGame();
+        handler.createInputAndKeyboard(answer);
+        Engine.Run(1);
+        Type(typed);
+
+        handler.revealOperation();
+        PrefabClass revealed = handler.inputGo.Single(box => Shown(box) == box.nativecharacter);
+        handler.removeOperation();
+        Program.Tap(revealed.gameObject);
+
+        Type(answer);
+        Assert.True(handler.state);
+    }
+
+    [Fact]
+    public void RemoveLetsGoTheKeyOfAClearedBoxSoALaterRevealLeavesTheOtherKeys()
+    {
+        InputKeyboardHandler handler = StartGame();
+        // A filler key repeats B, as filler letters often repeat the answer's.
+        do handler.createInputAndKeyboard("ABC");
+        while (handler.keyboardGO.Count(key => key.nativecharacter == "B") < 2);
+        Engine.Run(1);
+        Type("BBC");
+
+        handler.removeOperation();
+        Program.Tap(handler.inputGo[1].gameObject);
+        Program.Tap(handler.inputGo[2].gameObject);
+        Type("CBA");
+        Program.Tap(handler.inputGo[1].gameObject);
+        handler.revealOperation();
+        foreach (PrefabClass box in handler.inputGo.Where(box => Shown(box) != box.nativecharacter).ToList())
+            Program.Tap(box.gameObject);
+
+        Type(string.Concat(handler.inputGo.Where(box => Shown(box) == string.Empty).Select(box => box.nativecharacter)));
+        Assert.True(handler.state);
+    }
+
     [Fact]
     public void HintsRevealALetterRemoveTheKeysNoBoxNeedsAndSolve()
     {
