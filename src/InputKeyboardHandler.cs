@@ -221,6 +221,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         initialize(Persistent<GameObjects>.Instance.KeyBoard_panel);
         clearcanvas();
         setUp_string(s);
+        state = false;
 
 
 
@@ -741,9 +742,11 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     public int RevealOneKey()
     {
         int iKey = revealOneOperation();
-        // The result can be -1 when no key could be used. The index is passed to
-        // ChangeColorOfIpToReveal without a check.
-        ChangeColorOfIpToReveal(iKey);
+        // The result is -1 when no key could be used; then no box is recoloured.
+        if (iKey != -1)
+        {
+            ChangeColorOfIpToReveal(iKey);
+        }
         updateInputBox();
         return iKey;
     }
@@ -1068,15 +1071,11 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                     inputGo[i].changeTextColor(Color.black);
                     inputGo[i].GetComponentInChildren<Image>().sprite = inputSprites[1];
                 }
-
-
-                // This call is inside the loop, so wrong-answer vibration and sound play once for
-                // each box, not once per check.
-                AnsWrongTransitions();
-
             }
+            // Wrong-answer vibration and sound play once per check.
+            AnsWrongTransitions();
         }
-        else if (checkSolution() == 2)
+        else if (checkSolution() == 2 && !state)
         {
             //*********************Level Completed*******************//
             setInBtnInvisible();

@@ -16,6 +16,8 @@ public class PlayTests : SceneTest
         handler.OnPuzzleSolve += () => solved = true;
 
         Type(answer);
+        // A leftover key tapped before the next quiz is built solves nothing more.
+        Program.Tap(handler.keyboardGO.First(key => key.gameObject.activeSelf).gameObject);
 
         Assert.True(solved && handler.state);
         Engine.Run(1);
