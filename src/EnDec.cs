@@ -99,8 +99,8 @@ public class EnDec {
 		return Convert.ToBase64String(encryptedBytes);
 	}
 	
-	public string Decrypt(string decryptedText, string pwd){
-		byte[] bytesToBeDecrypted = Convert.FromBase64String(decryptedText);
+	public string Decrypt(string encryptedText, string pwd){
+		byte[] bytesToBeDecrypted = Convert.FromBase64String(encryptedText);
 		
 		byte[] passwordBytes = Encoding.UTF8.GetBytes(pwd);
 		passwordBytes = SHA256.Create().ComputeHash(passwordBytes);

@@ -269,7 +269,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
 
 
-    void createButtonInRow(List<string> fullWord_As_List, List<PrefabClass> containerList, GameObject parentas_Go, float startY, float gapY, float gapX, bool keyorin)
+    void createButtonInRow(List<string> fullWord_As_List, List<PrefabClass> containerList, GameObject parentas_Go, float startY, float gapY, float gapX, bool isInputBox)
     {
         int len = 0;
         for (int i = 0; i < fullWord_As_List.Count; i++)
@@ -282,25 +282,25 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             if (len %2 == 0 )//Even
             {
                 startX = getStartX(len, true, gapX);
-                arrangeRow(fullWord_As_List[i], startX, startY, gapX, 0, containerList, keyorin, parentas_Go);
+                arrangeRow(fullWord_As_List[i], startX, startY, gapX, 0, containerList, isInputBox, parentas_Go);
             }
 
             if (len % 2 != 0) //odd
             {
                 startX = getStartX(len, false, gapX);
-                arrangeRow(fullWord_As_List[i], startX, startY, gapX, 1, containerList, keyorin, parentas_Go);
+                arrangeRow(fullWord_As_List[i], startX, startY, gapX, 1, containerList, isInputBox, parentas_Go);
             }
         }
     }
 
     /// <summary>
-    /// The name is misleading: true means the length is even. Example for even len 4, gap 10, width
-    /// 55: -(5 + (2*55 + 1*10)) = -125, so the row is centred on 0.
+    /// Example for even len 4, gap 10, width 55: -(5 + (2*55 + 1*10)) = -125, so the row is centred
+    /// on 0.
     /// </summary>
-    float getStartX(int len, bool odd_or_even, float gapx)
+    float getStartX(int len, bool isEven, float gapx)
     {
         float startp = 0;
-        if (odd_or_even)// even
+        if (isEven)
         {
             startp = 0 - ((gapx / 2) + ((len / 2 * btnwidth) + ((len / 2 - 1) * gapx)));
         }
@@ -313,7 +313,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         return startp;
     }
 
-    void arrangeRow(string str, float statrt, float startY, float gapx, int flag, List<PrefabClass> containerlist, bool keyorin, GameObject parentas_GO)
+    void arrangeRow(string str, float statrt, float startY, float gapx, int flag, List<PrefabClass> containerlist, bool isInputBox, GameObject parentas_GO)
     {
         GameObject prefab = null;
         PrefabClass classref;
@@ -339,22 +339,22 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                 classref.nativecharacter = str[i].ToString();
                 classref.setnativetextchar(str[i].ToString());
 
-                if (keyorin == false)// input
+                if (isInputBox == false)// keyboard
                 {
                     prefab.GetComponentInChildren<Text>().text = str[i].ToString();
                     classref.setNormalBackground(inputSprites[3]);
                     classref.setReferenceInvisibleBackground(inputSprites[4]);
                 }
-                else//keyboard
+                else// answer box
                 {
                     classref.changeBackGroundSprite(inputSprites[0]);
                 }
 
                 classref.ChangeTextToCustomColor(new Color32(0, 0, 0, 255));
-                classref.inputorkey = keyorin;
+                classref.inputorkey = isInputBox;
                 // Only answer boxes get sequential numbers. The number is the box's index into
                 // marks, and count carries on across rows.
-                if (keyorin) { classref.number = count; count++; }
+                if (isInputBox) { classref.number = count; count++; }
 
                 prefab.transform.parent = parentas_GO.transform;
                 // The prefab is re-parented and then moved by Translate in world space. The x from
@@ -565,7 +565,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             randomcharlist.Add(fullword.Substring(i * (colin), colin));
         }
 
-        // keyorin is false here, so keys get the keyboard background and the staggered show
+        // isInputBox is false here, so keys get the keyboard background and the staggered show
         // animation.
         createButtonInRow(randomcharlist, keyboardGO, parentas_Go, CustomButton_Data.keybordStartPosY, CustomButton_Data.KEY_BUTTON_GAP_Y, CustomButton_Data.KEY_BUTTON_GAP_X, false);
 
