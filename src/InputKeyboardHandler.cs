@@ -421,12 +421,12 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
         // The number of random filler letters is the keyboard size minus the answer length. If the
         // answer is longer than the keyboard this goes negative and no letters are added.
-        int petches = (CustomButton_Data.MAX_KEYBOARD_LENGTH - tempstring.Length); // random character count
+        int fillerCount = (CustomButton_Data.MAX_KEYBOARD_LENGTH - tempstring.Length); // random character count
 
 
         // The loop uses <=, so one extra letter is added. This is harmless, because only the first
         // MAX_KEYBOARD_LENGTH characters are used.
-        for (int i = 0; i <= petches; i++)
+        for (int i = 0; i <= fillerCount; i++)
         {
             tempstring += RandomLetter.GetLetter(); // adding random character to the empty ones
         }
@@ -555,14 +555,14 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     void createkeyBoard(List<PrefabClass> kbrdlist, GameObject parentas_Go)
     {
 
-        // addon is the number of keyboard rows and colin is the number of keys per row. For
+        // rows is the number of keyboard rows and columns is the number of keys per row. For
         // example, 20 keys with 10 columns gives 2 rows of 10. Any remainder keys are dropped.
-        int addon = CustomButton_Data.MAX_KEYBOARD_LENGTH / CustomButton_Data.MAXCOLUMN_IN_ROW;
-        int colin = CustomButton_Data.MAX_KEYBOARD_LENGTH / addon;//chars per row
+        int rows = CustomButton_Data.MAX_KEYBOARD_LENGTH / CustomButton_Data.MAXCOLUMN_IN_ROW;
+        int columns = CustomButton_Data.MAX_KEYBOARD_LENGTH / rows;//chars per row
 
-        for (int i = 0; i < addon; i++)
+        for (int i = 0; i < rows; i++)
         {
-            randomcharlist.Add(fullword.Substring(i * (colin), colin));
+            randomcharlist.Add(fullword.Substring(i * columns, columns));
         }
 
         // isInputBox is false here, so keys get the keyboard background and the staggered show
@@ -816,46 +816,46 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
 
 
-    int revealByPassList(List<int> lis)
+    int revealByPassList(List<int> freePositions)
     {
 
-        int loc = getRand_number(lis); // accessable postion inside list..not the list
+        int loc = getRand_number(freePositions); // accessable postion inside list..not the list
 
         // The result has two slots: [0] is the key index, or 777 if there is none. [1] is 999 for
         // a free key, or 888 for a key linked to a wrong box.
-        int[] jal = getReferenceBynativeCharofkeyboard(inputGo[loc].nativecharacter);
+        int[] keyRef = getReferenceBynativeCharofkeyboard(inputGo[loc].nativecharacter);
 
-        if (jal[0] != 777)
+        if (keyRef[0] != 777)
         {
-            if (jal[1] == 999)
+            if (keyRef[1] == 999)
             {
                 inputGo[loc].showText();
                 inputGo[loc].userchar = inputGo[loc].nativecharacter;
 
-                inputGo[loc].connectedClass = keyboardGO[jal[0]];
+                inputGo[loc].connectedClass = keyboardGO[keyRef[0]];
 
-                keyboardGO[jal[0]].connectedClass = inputGo[loc];
+                keyboardGO[keyRef[0]].connectedClass = inputGo[loc];
 
                 marks[loc] = inputGo[loc].nativecharacter;
-                keyboardGO[jal[0]].setActiveFalse();
+                keyboardGO[keyRef[0]].setActiveFalse();
 
                 return loc;
             }
-            else if (jal[1] == 888)
+            else if (keyRef[1] == 888)
             {
                 inputGo[loc].showText();
-                keyboardGO[jal[0]].connectedClass.changetext(string.Empty);
+                keyboardGO[keyRef[0]].connectedClass.changetext(string.Empty);
                 // The linked box's number is used as its index in marks, so that box becomes empty
                 // again.
-                marks[keyboardGO[jal[0]].connectedClass.number] = ".";
+                marks[keyboardGO[keyRef[0]].connectedClass.number] = ".";
 
-                inputGo[loc].connectedClass = keyboardGO[jal[0]];
+                inputGo[loc].connectedClass = keyboardGO[keyRef[0]];
 
-                keyboardGO[jal[0]].connectedClass.connectedClass = null;
-                keyboardGO[jal[0]].connectedClass = inputGo[loc];
+                keyboardGO[keyRef[0]].connectedClass.connectedClass = null;
+                keyboardGO[keyRef[0]].connectedClass = inputGo[loc];
 
                 marks[loc] = inputGo[loc].nativecharacter;
-                keyboardGO[jal[0]].changetoinvisible();
+                keyboardGO[keyRef[0]].changetoinvisible();
 
                 return loc;
             }
@@ -898,30 +898,30 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     }
     int[] getReferenceBynativeCharofkeyboard(string _char)
     {
-        int[] tempstr = new int[2];
-        tempstr[0] = 777;
-        tempstr[1] = 888;
+        int[] keyRef = new int[2];
+        keyRef[0] = 777;
+        keyRef[1] = 888;
         for (int j = 0; j < keyboardGO.Count; j++)
         {
             // A free key is taken as soon as it is found. A linked key is taken only if its box
             // shows the wrong letter, so correct placements are never taken over.
             if (keyboardGO[j].nativecharacter == _char && keyboardGO[j].connectedClass == null)// goes to the place where it is typed
             {
-                tempstr[0] = j;
-                tempstr[1] = 999;
+                keyRef[0] = j;
+                keyRef[1] = 999;
                 break;
             }
             else if (keyboardGO[j].nativecharacter == _char && keyboardGO[j].connectedClass != null) // goes to the place where it is typed
             {
                 if (keyboardGO[j].connectedClass.userchar != keyboardGO[j].connectedClass.nativecharacter)
                 {
-                    tempstr[0] = j;
-                    tempstr[1] = 888;
+                    keyRef[0] = j;
+                    keyRef[1] = 888;
                     break;
                 }
             }
         }
-        return tempstr;
+        return keyRef;
     }
 
     int revealByPassArray(string[] array)
@@ -929,74 +929,74 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         if (true)
         {
 
-            int[] tem = new int[2];
+            int[] keyRef = new int[2];
             List<int> pos_in = new List<int>();
             pos_in = getWrongInPositions();
             if (pos_in.Count != 0)
             {
-                int r_num = pos_in.Count;
+                int range = pos_in.Count;
                 // Random.Range(int, int) excludes the maximum. Setting 1 to 0 still yields index
                 // 0, because Range(0,0) returns 0.
-                if (r_num == 1)
+                if (range == 1)
                 {
-                    r_num--;
+                    range--;
                 }
 
-                int locm = UnityEngine.Random.Range(0, r_num);
+                int pick = UnityEngine.Random.Range(0, range);
 
-                tem = getReferenceBynativeCharofkeyboard(inputGo[pos_in[locm]].nativecharacter);
+                keyRef = getReferenceBynativeCharofkeyboard(inputGo[pos_in[pick]].nativecharacter);
 
-                if (tem[0] != 777)
+                if (keyRef[0] != 777)
                 {
-                    if (tem[1] == 999)
+                    if (keyRef[1] == 999)
                     {
-                        inputGo[pos_in[locm]].showText();
+                        inputGo[pos_in[pick]].showText();
 
                         // The box is full at this stage, so it is assumed to be linked to a key.
                         // That key is released before the box is relinked to the matching key.
-                        inputGo[pos_in[locm]].connectedClass.changetovisible();
-                        inputGo[pos_in[locm]].connectedClass.userchar = string.Empty;
-                        inputGo[pos_in[locm]].connectedClass.connectedClass = null;
-                        inputGo[pos_in[locm]].connectedClass = keyboardGO[tem[0]];
-                        keyboardGO[tem[0]].connectedClass = inputGo[pos_in[locm]];
+                        inputGo[pos_in[pick]].connectedClass.changetovisible();
+                        inputGo[pos_in[pick]].connectedClass.userchar = string.Empty;
+                        inputGo[pos_in[pick]].connectedClass.connectedClass = null;
+                        inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
+                        keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
 
-                        marks[pos_in[locm]] = inputGo[pos_in[locm]].nativecharacter;
-                        keyboardGO[tem[0]].setActiveFalse();
+                        marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
+                        keyboardGO[keyRef[0]].setActiveFalse();
 
 
-                        return pos_in[locm];
+                        return pos_in[pick];
 
                     }
-                    else if (tem[1] == 888)
+                    else if (keyRef[1] == 888)
                     {
-                        inputGo[pos_in[locm]].changetext(string.Empty);
+                        inputGo[pos_in[pick]].changetext(string.Empty);
 
-                        inputGo[pos_in[locm]].connectedClass.connectedClass = null;
-                        inputGo[pos_in[locm]].connectedClass.changetovisible();
-                        inputGo[pos_in[locm]].connectedClass = null;
+                        inputGo[pos_in[pick]].connectedClass.connectedClass = null;
+                        inputGo[pos_in[pick]].connectedClass.changetovisible();
+                        inputGo[pos_in[pick]].connectedClass = null;
 
 
                         // The key's old box is emptied and marked free, so it can be filled again
                         // later.
-                        keyboardGO[tem[0]].connectedClass.changetext(string.Empty);
-                        int h = keyboardGO[tem[0]].connectedClass.number;
-                        keyboardGO[tem[0]].connectedClass.connectedClass = null;
+                        keyboardGO[keyRef[0]].connectedClass.changetext(string.Empty);
+                        int h = keyboardGO[keyRef[0]].connectedClass.number;
+                        keyboardGO[keyRef[0]].connectedClass.connectedClass = null;
                         marks[h] = ".";
-                        keyboardGO[tem[0]].setActiveFalse();
+                        keyboardGO[keyRef[0]].setActiveFalse();
 
-                        keyboardGO[tem[0]].connectedClass = inputGo[pos_in[locm]];
-
-
-                        marks[pos_in[locm]] = ".";
-
-                        inputGo[pos_in[locm]].connectedClass = keyboardGO[tem[0]];
-                        inputGo[pos_in[locm]].showText();
-                        inputGo[pos_in[locm]].connectedClass.changetoinvisible();
-                        inputGo[pos_in[locm]].userchar = inputGo[pos_in[locm]].nativecharacter;
-                        marks[pos_in[locm]] = inputGo[pos_in[locm]].nativecharacter;
+                        keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
 
 
-                        return pos_in[locm];
+                        marks[pos_in[pick]] = ".";
+
+                        inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
+                        inputGo[pos_in[pick]].showText();
+                        inputGo[pos_in[pick]].connectedClass.changetoinvisible();
+                        inputGo[pos_in[pick]].userchar = inputGo[pos_in[pick]].nativecharacter;
+                        marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
+
+
+                        return pos_in[pick];
                     }
                 }
 
