@@ -37,9 +37,7 @@ public class GameData :Persistent<GameData>
 			PlayerPrefs.SetString ("coinBalance", codec.Encrypt ("0", Salt));
 			return 0;
 		}
-		string temp = codec.Decrypt (PlayerPrefs.GetString ("coinBalance"), Salt);
-		int textPoints = int.Parse (temp);
-		return textPoints;
+		return int.Parse (codec.Decrypt (PlayerPrefs.GetString ("coinBalance"), Salt));
 	}
 
 	/// <summary>
@@ -205,7 +203,7 @@ public class GameData :Persistent<GameData>
 		if (LevelData == null || LevelData.Length == 0) {
 			return;  
 		}
-		PlayerPrefs.SetString ("CurrntLevel", codec.Encrypt (LevelData.ToString (), Salt));
+		PlayerPrefs.SetString ("CurrntLevel", codec.Encrypt (LevelData, Salt));
 	}
 
 	/// <summary>

@@ -395,7 +395,6 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         inputGo = new List<PrefabClass>();
         list1 = new List<string>();
         randomcharlist = new List<string>();// list to  store creaeted randomstring
-        randomcharlist = new List<string>();
 
         // marks has room for 30 boxes. An answer with more than 30 letters would index past its
         // end.
@@ -404,10 +403,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         // gets clean data and replaces the old ones
         xmldefault_reveal = String.Join(string.Empty, xmldefault_reveal.Split(' ', '#'));
 
-        string str = str_param.ToString();
-
-        str = str.ToUpper();
-        words = str;
+        words = str_param.ToUpper();
 
         // '#' is a forced line break and spaces separate words. Neither produces a box, so
         // realword holds only the letters.
@@ -415,7 +411,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         #region fills marks with "."
         for (int i = 0; i < marks.Length; i++)
         {
-            marks[i] = '.'.ToString();
+            marks[i] = ".";
         }
         #endregion
 
@@ -440,11 +436,11 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         // the answer letters end up scattered among the filler letters.
         for (int i = 0; i < keyboardchar.Count; i++)
         {
-            string temp = keyboardchar[i].ToString();
+            string temp = keyboardchar[i];
             int rnd = UnityEngine.Random.Range(i, keyboardchar.Count);
 
             keyboardchar[i] = keyboardchar[rnd];
-            keyboardchar[rnd] = temp.ToString();
+            keyboardchar[rnd] = temp;
            
         }
 
@@ -517,7 +513,6 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             list1 = null;
         }
 
-        randomcharlist = null;
         randomcharlist = null;
 
         tempstring = realword = words = null;
@@ -617,14 +612,10 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     public bool removeOperation()
     {
 
-        List<int> pos_in = new List<int>();
-        List<int> pos_kb = new List<int>();
         // pos_in lists boxes whose letter is wrong or empty. pos_kb lists keys that are not
         // linked, or are linked to a box whose letter differs from the key's.
-        pos_in = getWrongInPositions(); pos_kb = getwrongKeyboard();
-
-        List<PrefabClass> gameobjcts = new List<PrefabClass>();
-        gameobjcts = keyboardGO;
+        List<int> pos_in = getWrongInPositions();
+        List<int> pos_kb = getwrongKeyboard();
 
         bool removalOperation = true;
 
@@ -634,10 +625,10 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             {
                 // When a wrong box holds a letter that matches this key, the box is cleared and
                 // the key comes back instead of being removed.
-                if (gameobjcts[pos_kb[j]].nativecharacter == inputGo[pos_in[i]].nativecharacter)
+                if (keyboardGO[pos_kb[j]].nativecharacter == inputGo[pos_in[i]].nativecharacter)
                 {
                     removalOperation = false;
-                    gameobjcts[pos_kb[j]].changetovisible(); //keyboard
+                    keyboardGO[pos_kb[j]].changetovisible(); //keyboard
 
                     inputGo[pos_in[i]].changetext(string.Empty);// input
                     // The key that filled the box lets it go.
@@ -647,7 +638,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                     }
                     inputGo[pos_in[i]].connectedClass = null;
 
-                    gameobjcts[pos_kb[j]].connectedClass = null;
+                    keyboardGO[pos_kb[j]].connectedClass = null;
 
                     marks[pos_in[i]] = ".";
                     // Both entries are removed so that neither can be matched again. The loop then
@@ -662,7 +653,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
             // each match, so the result only reflects the last key checked.
             if (removalOperation)
             {
-                gameobjcts[pos_kb[j]].setActiveFalse();
+                keyboardGO[pos_kb[j]].setActiveFalse();
             }
             else
             {
@@ -890,7 +881,6 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
                 val[0] = j;
 
                 val[1] = 999;
-                j = inputGo.Count;
                 break;
             }
         }
@@ -929,9 +919,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         if (true)
         {
 
-            int[] keyRef = new int[2];
-            List<int> pos_in = new List<int>();
-            pos_in = getWrongInPositions();
+            List<int> pos_in = getWrongInPositions();
             if (pos_in.Count != 0)
             {
                 int range = pos_in.Count;
@@ -944,7 +932,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
                 int pick = UnityEngine.Random.Range(0, range);
 
-                keyRef = getReferenceBynativeCharofkeyboard(inputGo[pos_in[pick]].nativecharacter);
+                int[] keyRef = getReferenceBynativeCharofkeyboard(inputGo[pos_in[pick]].nativecharacter);
 
                 if (keyRef[0] != 777)
                 {
@@ -1152,8 +1140,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     #region utilities
     int getRand_number(List<int> list)
     {
-        int r = 0;
-        r = UnityEngine.Random.Range(0, list.Count);
+        int r = UnityEngine.Random.Range(0, list.Count);
         return list[r];
     }
 
@@ -1164,7 +1151,7 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         int p = 999;
         for (int i = 0; i < marks.Length; i++)
         {
-            if (marks[i] == '.'.ToString())
+            if (marks[i] == ".")
             {
                 p = i;
                 break;
@@ -1181,16 +1168,15 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         // prefab or a key prefab is created.
         if (textureName == CustomButton_Data.INPUT_BUTTON_TEXTURE)
         {
-            go = Instantiate(Persistent<GameObjects>.Instance.IpBtn, new Vector3(x, y), Quaternion.identity) as GameObject;
+            go = Instantiate(Persistent<GameObjects>.Instance.IpBtn, new Vector3(x, y), Quaternion.identity);
         }
         else
         {
-            go = Instantiate(Persistent<GameObjects>.Instance.keyBtn, new Vector3(x, y), Quaternion.identity) as GameObject;
+            go = Instantiate(Persistent<GameObjects>.Instance.keyBtn, new Vector3(x, y), Quaternion.identity);
         }
         go.GetComponent<Button>().onClick.AddListener(delegate ()
         {
-            PrefabClass classref;
-            classref = go.GetComponent<PrefabClass>();
+            PrefabClass classref = go.GetComponent<PrefabClass>();
             if (classref.inputorkey)
             {
 

@@ -29,17 +29,13 @@ public class LoadDataFile {
 	// -------- Constructor end -------- //
 
 	public string GetLevelText(int id, int word, int lang) { 
-		string strLevelText = string.Empty;
 		// id and word are 1-based; an out-of-range index gives a null node and throws.
-		strLevelText = _LevelRootNode.ChildNodes.Item(id - 1).ChildNodes.Item(word - 1).ChildNodes.Item(0).InnerText;
-		return strLevelText; 
+		return _LevelRootNode.ChildNodes.Item(id - 1).ChildNodes.Item(word - 1).ChildNodes.Item(0).InnerText;
 	}
 
 	public string GetHintText(int id, int word, int lang) { 
-		string strHint = string.Empty;
 		// Hints sit after the first seven children of a word node; lang 0 reads the eighth child.
-		strHint = _LevelRootNode.ChildNodes.Item(id - 1).ChildNodes.Item(word - 1).ChildNodes.Item(lang + 7).InnerText;
-		return strHint; 
+		return _LevelRootNode.ChildNodes.Item(id - 1).ChildNodes.Item(word - 1).ChildNodes.Item(lang + 7).InnerText;
 	}
 
 	public int GetLevelCount() {

@@ -76,7 +76,7 @@ public class Transitions : Persistent<Transitions>
 
     public void ActivatePanel(GameObject obj)
     {
-        obj.SetActive(obj);
+        obj.SetActive(true);
     }
 
     /// <summary>
