@@ -746,16 +746,13 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
     {
         List<int> arrayToBePassed = findFreePosition();
 
-
+        if (arrayToBePassed.Count > 0)
         {
-            if (arrayToBePassed.Count > 0)
-            {
-                return revealByPassList(arrayToBePassed);
-            }
-            else
-            {
-                return revealByPassArray(marks);
-            }
+            return revealByPassList(arrayToBePassed);
+        }
+        else
+        {
+            return revealByPassArray(marks);
         }
     }
 
@@ -916,79 +913,73 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
 
     int revealByPassArray(string[] array)
     {
-        if (true)
+        List<int> pos_in = getWrongInPositions();
+        if (pos_in.Count != 0)
         {
-
-            List<int> pos_in = getWrongInPositions();
-            if (pos_in.Count != 0)
+            int range = pos_in.Count;
+            // Random.Range(int, int) excludes the maximum. Setting 1 to 0 still yields index
+            // 0, because Range(0,0) returns 0.
+            if (range == 1)
             {
-                int range = pos_in.Count;
-                // Random.Range(int, int) excludes the maximum. Setting 1 to 0 still yields index
-                // 0, because Range(0,0) returns 0.
-                if (range == 1)
+                range--;
+            }
+
+            int pick = UnityEngine.Random.Range(0, range);
+
+            int[] keyRef = getReferenceBynativeCharofkeyboard(inputGo[pos_in[pick]].nativecharacter);
+
+            if (keyRef[0] != 777)
+            {
+                if (keyRef[1] == 999)
                 {
-                    range--;
+                    inputGo[pos_in[pick]].showText();
+
+                    // The box is full at this stage, so it is assumed to be linked to a key.
+                    // That key is released before the box is relinked to the matching key.
+                    inputGo[pos_in[pick]].connectedClass.changetovisible();
+                    inputGo[pos_in[pick]].connectedClass.userchar = string.Empty;
+                    inputGo[pos_in[pick]].connectedClass.connectedClass = null;
+                    inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
+                    keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
+
+                    marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
+                    keyboardGO[keyRef[0]].setActiveFalse();
+
+
+                    return pos_in[pick];
+
                 }
-
-                int pick = UnityEngine.Random.Range(0, range);
-
-                int[] keyRef = getReferenceBynativeCharofkeyboard(inputGo[pos_in[pick]].nativecharacter);
-
-                if (keyRef[0] != 777)
+                else if (keyRef[1] == 888)
                 {
-                    if (keyRef[1] == 999)
-                    {
-                        inputGo[pos_in[pick]].showText();
+                    inputGo[pos_in[pick]].changetext(string.Empty);
 
-                        // The box is full at this stage, so it is assumed to be linked to a key.
-                        // That key is released before the box is relinked to the matching key.
-                        inputGo[pos_in[pick]].connectedClass.changetovisible();
-                        inputGo[pos_in[pick]].connectedClass.userchar = string.Empty;
-                        inputGo[pos_in[pick]].connectedClass.connectedClass = null;
-                        inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
-                        keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
-
-                        marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
-                        keyboardGO[keyRef[0]].setActiveFalse();
+                    inputGo[pos_in[pick]].connectedClass.connectedClass = null;
+                    inputGo[pos_in[pick]].connectedClass.changetovisible();
+                    inputGo[pos_in[pick]].connectedClass = null;
 
 
-                        return pos_in[pick];
+                    // The key's old box is emptied and marked free, so it can be filled again
+                    // later.
+                    keyboardGO[keyRef[0]].connectedClass.changetext(string.Empty);
+                    int h = keyboardGO[keyRef[0]].connectedClass.number;
+                    keyboardGO[keyRef[0]].connectedClass.connectedClass = null;
+                    marks[h] = ".";
+                    keyboardGO[keyRef[0]].setActiveFalse();
 
-                    }
-                    else if (keyRef[1] == 888)
-                    {
-                        inputGo[pos_in[pick]].changetext(string.Empty);
-
-                        inputGo[pos_in[pick]].connectedClass.connectedClass = null;
-                        inputGo[pos_in[pick]].connectedClass.changetovisible();
-                        inputGo[pos_in[pick]].connectedClass = null;
-
-
-                        // The key's old box is emptied and marked free, so it can be filled again
-                        // later.
-                        keyboardGO[keyRef[0]].connectedClass.changetext(string.Empty);
-                        int h = keyboardGO[keyRef[0]].connectedClass.number;
-                        keyboardGO[keyRef[0]].connectedClass.connectedClass = null;
-                        marks[h] = ".";
-                        keyboardGO[keyRef[0]].setActiveFalse();
-
-                        keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
+                    keyboardGO[keyRef[0]].connectedClass = inputGo[pos_in[pick]];
 
 
-                        marks[pos_in[pick]] = ".";
+                    marks[pos_in[pick]] = ".";
 
-                        inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
-                        inputGo[pos_in[pick]].showText();
-                        inputGo[pos_in[pick]].connectedClass.changetoinvisible();
-                        inputGo[pos_in[pick]].userchar = inputGo[pos_in[pick]].nativecharacter;
-                        marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
+                    inputGo[pos_in[pick]].connectedClass = keyboardGO[keyRef[0]];
+                    inputGo[pos_in[pick]].showText();
+                    inputGo[pos_in[pick]].connectedClass.changetoinvisible();
+                    inputGo[pos_in[pick]].userchar = inputGo[pos_in[pick]].nativecharacter;
+                    marks[pos_in[pick]] = inputGo[pos_in[pick]].nativecharacter;
 
 
-                        return pos_in[pick];
-                    }
+                    return pos_in[pick];
                 }
-
-
             }
 
 
@@ -1112,9 +1103,6 @@ public class InputKeyboardHandler : Persistent<InputKeyboardHandler>
         if (objPre != null)
         {
             objPre.setActiveTrue();
-            if (objPre.GetComponent<Animator>() != null)
-            {
-            }
         }
         else
         {

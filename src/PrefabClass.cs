@@ -55,9 +55,6 @@ public class PrefabClass : MonoBehaviour {
 		currenttext = this.gameObject.GetComponentInChildren<Text>();
 		if (currenttext != null)
             currenttext.color = color;
-		else
-		{
-		}
 	}
 
 	public void setNormalBackground(Sprite sprite)
@@ -87,11 +84,7 @@ public class PrefabClass : MonoBehaviour {
 	/// </summary>
 	public void changetoinvisible(){
 		visible = false;
-		if (invisibleSprite != null) {
-			Debug.Log ("bnack ground is null");
-		} else {
-			Debug.Log ("bnack ground is null");
-		}
+		Debug.Log ("bnack ground is null");
 
 
 		currenttext.text = string.Empty;
