@@ -83,18 +83,18 @@ public class EnDec {
 		passwordBytes = SHA256.Create().ComputeHash(passwordBytes);
 		
 		byte[] rndBytes = GetRandomBytes();
-		byte[] saltBytes = new byte[rndBytes.Length + bytesToBeEncrypted.Length];
+		byte[] saltedBytes = new byte[rndBytes.Length + bytesToBeEncrypted.Length];
 		
 		for(int i=0; i<rndBytes.Length; i++)
 		{
-			saltBytes[i] = rndBytes[i];
+			saltedBytes[i] = rndBytes[i];
 		}
 		for(int i=0; i<bytesToBeEncrypted.Length; i++)
 		{
-			saltBytes[i + rndBytes.Length] = bytesToBeEncrypted[i];
+			saltedBytes[i + rndBytes.Length] = bytesToBeEncrypted[i];
 		}
 		
-		encryptedBytes = AES_Encrypt(saltBytes, passwordBytes);
+		encryptedBytes = AES_Encrypt(saltedBytes, passwordBytes);
 		
 		return Convert.ToBase64String(encryptedBytes);
 	}
@@ -108,14 +108,14 @@ public class EnDec {
 		byte[] bytesDecrypted = AES_Decrypt(bytesToBeDecrypted, passwordBytes);
 		int saltLength = 4;
 		
-		byte[] saltBytes = new byte[bytesDecrypted.Length - saltLength];
+		byte[] textBytes = new byte[bytesDecrypted.Length - saltLength];
 		
 		for(int i=saltLength; i<bytesDecrypted.Length; i++)
 		{
-			saltBytes[i - saltLength] = bytesDecrypted[i];
+			textBytes[i - saltLength] = bytesDecrypted[i];
 		}
 		
-		return Encoding.UTF8.GetString(saltBytes);
+		return Encoding.UTF8.GetString(textBytes);
 	}
 	
 	public void EncryptFile(){
